@@ -1,0 +1,172 @@
+using UnityEngine;
+
+[System.Serializable]
+public partial class AIContr : MonoBehaviour {
+
+public Transform Raycaster;
+
+public GameObject FPC;
+public GameObject SecondCamera;
+public GameObject GameContr;
+private GameObject Pig;
+
+
+private GameObject ActHandSpawn;
+
+public Camera Cam;
+
+private bool CanWork;
+private bool IsCentered;
+
+private bool Shoted;
+
+private bool Destroyed;
+
+private float ForceDecreaser = 1;
+
+	public bool ShotStraight;
+	public bool ShotUp_Low;
+	public bool ShotUp_High;
+
+	public float MaxWalk;
+
+	public float MinRange;
+	public float MaxRange;
+
+	public int Dif;
+	// Use this for initialization
+void Start () 
+{
+Dif = PlayerPrefs.GetInt("Dif", 1);
+Destroyed = false;
+}
+
+// Update is called once per frame
+void Update () 
+{
+if(CanWork)
+	CheckTrack();
+
+if(Shoted)
+	Check();
+
+}
+
+void PigGet(GameObject pigob)
+{
+	Pig = pigob;
+}
+
+void Activate()
+{
+CanWork = true;
+SpawnBall("ballAI");
+}
+
+void Center()
+{
+float Dist;
+Dist = Cam.transform.position.x;
+
+for (int i = 0; i < 50; i++)
+{
+float Centerx = Cam.transform.position.x - Dist / 50;
+Vector3 tempd;
+tempd = Cam.transform.position;
+tempd.x = Centerx;
+Cam.transform.position = tempd;
+
+
+}
+
+}
+
+void SpawnBall(string name)
+{
+string Ballname;
+Ballname = "Balls/" + name;
+
+// Loads the prefab from Resources/Balls; the instance is parented to FPC so it moves and turns
+// with the player until it is thrown.
+ActHandSpawn = Instantiate(Resources.Load(Ballname)) as GameObject;
+ActHandSpawn.transform.parent = FPC.gameObject.transform;
+// Places the ball 1.3 units ahead of and 1.3 units below FPC, in its local frame.
+ActHandSpawn.transform.position=FPC.transform.position+FPC.transform.forward*1.3f+FPC.transform.up*(-1.3f);
+ActHandSpawn.name=Ballname+Time.time;
+
+((Rigidbody)ActHandSpawn.GetComponent(typeof(Rigidbody))).maxAngularVelocity = 100;
+
+}
+
+
+
+/// <summary>
+/// Runs every frame while Shoted is set. It makes the second camera follow the ball and ends the
+/// turn once the ball's Rigidbody sleeps, or at once if Destroy was received.
+/// </summary>
+void Check()
+{
+
+if(Shoted)
+	{		
+	Quaternion lookRotation = new Quaternion();
+
+	if(!Destroyed)
+		{
+		Vector3 CamPos = SecondCamera.transform.position;
+		// The camera trails the ball on z by a fixed fraction, 0.6 ahead of the origin and 0.9
+		// behind it. For example, a ball at z=10 puts the camera at z=6.
+		if (ActHandSpawn.transform.position.z >= 0)
+			CamPos.z = ActHandSpawn.transform.position.z*0.6f;
+		else
+			CamPos.z = ActHandSpawn.transform.position.z*0.9f;
+		SecondCamera.transform.position = CamPos;
+		lookRotation = Quaternion.LookRotation(ActHandSpawn.transform.position - SecondCamera.transform.position);
+		SecondCamera.transform.rotation = Quaternion.Slerp(SecondCamera.transform.rotation, lookRotation, 6 * Time.deltaTime);
+
+	if(((Rigidbody)(ActHandSpawn.GetComponent(typeof(Rigidbody)))).IsSleeping() == true)
+		{
+		if(Shoted)
+			{
+
+			// Cleared before the message is sent so the end of the move is reported only once.
+			Shoted = false;
+
+
+						GameContr.SendMessage("EndedAIMove", ActHandSpawn);
+						ResetCamera();
+			}
+		}
+	
+
+
+		}
+		else
+		{
+		// When the ball was destroyed, the turn ends as out and Destroyed is reset for the next
+		// throw.
+		Shoted = false;
+		GameContr.SendMessage("EndedAIMove_Out");
+		Destroyed = false;
+		ResetCamera();
+		}
+	}
+}
+
+void Destroy()
+{
+Destroyed = true;
+}
+
+void ResetCamera()
+{
+((Camera)Cam).enabled = true;
+	
+
+((Camera)SecondCamera.GetComponent(typeof(Camera))).enabled = false;
+
+				
+}
+
+
+}

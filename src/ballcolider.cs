@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class ballcolider : MonoBehaviour {
+
+	public bool shoted;
+	public virtual void OnTriggerEnter(Collider col)
+	{
+		// A ball that has been shot is ignored here, so it is not counted as lost.
+		if(col.gameObject.name == "PlayGround"&&!shoted)
+		{
+			Destroy(gameObject);
+			GameObject.Find("Actions").SendMessage("Destroy");
+		}
+	}
+
+	public virtual void IsShoted()
+	{
+		shoted = true;
+	}
+}
