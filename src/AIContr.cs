@@ -81,6 +81,55 @@ Cam.transform.position = tempd;
 
 }
 
+/// <summary>
+/// Runs once per Activate: centers the view, walks FPC toward the jack within MaxWalk and faces it,
+/// then throws as Actions' shooting step does, with the strength that the distance needs. The aim
+/// misses by up to MaxRange on the easiest difficulty and by up to MinRange on the hardest.
+/// </summary>
+void CheckTrack()
+{
+CanWork = false;
+if(!IsCentered)
+	{
+	Center();
+	IsCentered = true;
+	}
+
+float Range = Mathf.Lerp(MaxRange, MinRange, Dif / 2f);
+Vector3 Target = Pig.transform.position + new Vector3(Random.Range(-Range, Range), 0, Random.Range(-Range, Range));
+
+Vector3 FPCPos = FPC.transform.position;
+FPCPos.x = Mathf.Clamp(Target.x, -MaxWalk, MaxWalk);
+FPC.transform.position = FPCPos;
+Vector3 Look = Target - FPC.transform.position;
+Look.y = 0;
+FPC.transform.rotation = Quaternion.LookRotation(Look);
+
+// The upward part of the throw, as on the player's angle gauge.
+float Angle = ShotStraight ? 0 : ShotUp_High ? 0.5f : ShotUp_Low ? 0.25f : 0;
+Vector3 Way = Target - ActHandSpawn.transform.position;
+Way.y = 0;
+// In the air the ball covers 2*v*v*Angle/g, then it rolls v*v/(2*4) on the court (gravity 9.81,
+// rolling slows it by 4 each second).
+float Speed = Mathf.Sqrt(Way.magnitude / (2 * Angle / 9.81f + 1 / 8f)) * ForceDecreaser;
+
+Rigidbody Body = (Rigidbody)ActHandSpawn.GetComponent(typeof(Rigidbody));
+Body.isKinematic = false;
+ActHandSpawn.transform.parent = FPC.gameObject.transform.parent;
+Body.AddForce(new Vector3(FPC.transform.forward.x, Angle, FPC.transform.forward.z) * Speed, ForceMode.VelocityChange);
+Body.AddTorque(ActHandSpawn.transform.right * 500, ForceMode.VelocityChange);
+Body.sleepThreshold = Body.sleepThreshold * 8;
+
+Vector3 CamTemp = SecondCamera.transform.position;
+CamTemp.z = ActHandSpawn.transform.position.z;
+SecondCamera.transform.position = CamTemp;
+((Camera)SecondCamera.GetComponent(typeof(Camera))).enabled = true;
+Cam.enabled = false;
+
+IsCentered = false;
+Shoted = true;
+}
+
 void SpawnBall(string name)
 {
 string Ballname;

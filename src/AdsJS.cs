@@ -1,21 +1,22 @@
 using UnityEngine;
+using AdNetwork;
 
 
 
 
 /// <summary>
-/// Both methods are empty, so this component does nothing.
+/// Lives across scene loads and hands the game's interstitial requests on to the ad network.
 /// </summary>
 public class AdsJS : MonoBehaviour
 {
 
-
+	private Interstitial interstitial;
 
 
 
 	public virtual void Start()
 	{
-		
+		DontDestroyOnLoad(gameObject);
 
 	}
 
@@ -27,6 +28,25 @@ public class AdsJS : MonoBehaviour
 		
 	
 
+	}
+
+	public virtual void InterRequest()
+	{
+		interstitial = new Interstitial();
+		interstitial.Request();
+	}
+
+	public virtual void InterOpen()
+	{
+		if (interstitial != null && interstitial.IsLoaded())
+			interstitial.Show();
+	}
+
+	public virtual void InterDestroy()
+	{
+		if (interstitial != null)
+			interstitial.Destroy();
+		interstitial = null;
 	}
 
 }

@@ -457,6 +457,11 @@ public void EndedPlayerMove_Out()
 	PlayerController.SendMessage("Activate",PlayerPrefs.GetString("SelectedBall","Ball1"));
 }
  
+public void EndedAIMove_Out()
+{
+	AIController.SendMessage("Activate");
+}
+ 
 /// <summary>
 /// After the jack lands the computer is handed it, and the first player always throws first.
 /// </summary>

@@ -9,7 +9,8 @@ public class ballcolider : MonoBehaviour {
 		if(col.gameObject.name == "PlayGround"&&!shoted)
 		{
 			Destroy(gameObject);
-			GameObject.Find("Actions").SendMessage("Destroy");
+			// The computer's own ball goes back to it; every other ball is the player's.
+			GameObject.Find(name.StartsWith("Balls/ballAI") ? "AI" : "Actions").SendMessage("Destroy");
 		}
 	}
 
