@@ -41,7 +41,7 @@ public static class Scenes
 		var menu = Obj("Menu", canvas, typeof(ActionsMainMenu)).GetComponent<ActionsMainMenu>();
 		menu.lang = lang;
 		menu.IsAds = true;
-		menu.BallCosts = new[] { 0, 100, 200, 300, 400, 500, 600, 800, 1000, 1200, 1500, 5000, 5000 };
+		menu.BallCosts = new[] { 0, 100, 200, 300, 400, 500, 600, 800, 1000, 1200, 1500, 2000, 2000 };
 		var main = Obj("Main", canvas).transform;
 		lang.menu = Labels(main, "Single", "HotSeat", "Balls", "Help", "Options", "Exit");
 		lang.menu2 = Labels(main, "RateUs", "SignIn", "Leaderboard", "Achievements");
