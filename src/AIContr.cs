@@ -82,7 +82,7 @@ Cam.transform.position = tempd;
 }
 
 /// <summary>
-/// Runs once per Activate: centers the view, walks FPC toward the jack within MaxWalk and faces it,
+/// Runs once per Activate: centers the view the first time, walks FPC toward the jack within MaxWalk and faces it,
 /// then throws as Actions' shooting step does, with the strength that the distance needs. The aim
 /// misses by up to MaxRange on the easiest difficulty and by up to MinRange on the hardest.
 /// </summary>
@@ -126,7 +126,6 @@ SecondCamera.transform.position = CamTemp;
 ((Camera)SecondCamera.GetComponent(typeof(Camera))).enabled = true;
 Cam.enabled = false;
 
-IsCentered = false;
 Shoted = true;
 }
 

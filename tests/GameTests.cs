@@ -30,7 +30,7 @@ public class GameTests
 		Assert.Contains("Angle: 0.11", gauges);
 		Assert.True(Play.Get<Camera>("SecondCamera").enabled);
 		var jack = Find("Balls/Pig").transform;
-		Assert.True(jack.forward.z < 0.9f, jack.forward.ToString());
+		Assert.True(jack.forward.z < 0.9f);
 		Assert.Equal(1, jack.Find("Mark").forward.z, 3);
 		Assert.Contains("hidden: JackIcon", Play.Run("wait 12"));
 		Assert.False(Play.Get<Camera>("SecondCamera").enabled);
