@@ -45,14 +45,15 @@ public static class Player
 		if (words.Length == 0)
 			return;
 		var frames = 1;
+		var target = GameObject.Find(words[0]);
 		if (words[0] == "wait")
 			frames = Math.Max(1, (int)Math.Round(float.Parse(words[1]) / Time.fixedDeltaTime));
 		else if (words[0] == "touch")
 			Input.touches.Add(new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(float.Parse(words[1]), 0) });
 		else if (words[0] == "tilt")
 			Input.acceleration = new Vector3(float.Parse(words[1]), 0, 0);
-		else if (words.Length > 1 && GameObject.Find(words[0]) != null)
-			GameObject.Find(words[0]).SendMessage(words[1], words.Length < 3 ? null : int.TryParse(words[2], out var n) ? n : (object)words[2]);
+		else if (words.Length > 1 && target != null)
+			target.SendMessage(words[1], words.Length < 3 ? null : int.TryParse(words[2], out var n) ? n : (object)words[2]);
 		else
 		{
 			Console.WriteLine("no active object or method: " + line);

@@ -59,8 +59,9 @@ namespace UnityEngine
 		{
 			var colliders = Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).ToList();
 			var bodies = colliders.Where(c => c.GetComponent<Rigidbody>() != null).ToList();
+			var solids = colliders.OfType<BoxCollider>().Where(b => !b.isTrigger).ToList();
 			foreach (var body in bodies.Select(c => c.GetComponent<Rigidbody>()).Where(b => !b.isKinematic && !b.sleeping))
-				Move(body, colliders.OfType<BoxCollider>().Where(b => !b.isTrigger), dt);
+				Move(body, solids, dt);
 			foreach (var body in bodies)
 				foreach (var trigger in colliders.Where(t => t.isTrigger && t.gameObject != body.gameObject))
 				{
