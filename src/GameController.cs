@@ -404,7 +404,8 @@ public void Continue()
 				PlayerPrefs.SetInt("TotalCoins",TotalCoins+((PLC-AIC) / 3));
 			}
  
-			PlayerPrefs.SetInt("AI_def",PlayerPrefs.GetInt("AI_def",0)+1);
+			if (Gamemode == 1 && PlayerScoreInt >= MaxPoint)
+				PlayerPrefs.SetInt("AI_def",PlayerPrefs.GetInt("AI_def",0)+1);
 			Application.LoadLevel("mainmenu");
 		}
 		else

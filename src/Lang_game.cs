@@ -39,6 +39,8 @@ public class Lang_game : MonoBehaviour
 	}
 	public virtual string getString(string name)
 	{
+		if (Strings == null)
+			return string.Empty;
 		// Unknown keys log an error and give an empty string, so the label is cleared instead of
 		// throwing.
 		if (!Strings.ContainsKey(name))
@@ -54,8 +56,8 @@ public class Lang_game : MonoBehaviour
 		var lang = PlayerPrefs.GetString("lang","none");
 
 
-	// Any other stored value loads the langsel scene, but SetMenuLang still runs; Strings is then
-	// null and getString throws.
+	// Any other stored value loads the langsel scene, but SetMenuLang still runs; with no table
+	// loaded getString gives empty strings.
 	if(lang=="en")
 			setLanguage("Langs/EN_INGAME","langfile");	
 	else if(lang=="pl")

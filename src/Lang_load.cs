@@ -49,6 +49,8 @@ public UnityEngine.UI.Text[] mail;
 	}
 	public virtual string getString(string name)
 	{
+		if (Strings == null)
+			return string.Empty;
 		if (!Strings.ContainsKey(name))
 		{
 			UnityEngine.Debug.LogError("The specified string does not exist: " + name); 
@@ -62,8 +64,8 @@ public UnityEngine.UI.Text[] mail;
 		var lang = PlayerPrefs.GetString("lang","none");
 
 
-	// Without "en" or "pl" the scene changes, but the getString calls below still run with Strings
-	// null.
+	// Without "en" or "pl" the scene changes, but the getString calls below still run and give
+	// empty strings.
 	if(lang=="en")
 			setLanguage("Langs/EN_MENU","langfile");	
 	else if(lang=="pl")

@@ -18,8 +18,8 @@ public class TiltControl : MonoBehaviour {
 		x = Input.acceleration.x;
 
 
-		// Lerp runs from the previous half-tilt toward the current one by one fixed-step fraction,
-		// so the camera moves only slightly each frame.
+		// Lerp runs from the previous smoothed position toward the current half-tilt by one
+		// fixed-step fraction, so the camera moves only slightly each frame.
 		float smooth = Mathf.Lerp (LastTilt, x / 2, Time.fixedDeltaTime);
 		
 		Vector3 tmpcam = cam.transform.position;
@@ -31,9 +31,7 @@ public class TiltControl : MonoBehaviour {
 		cam.transform.LookAt(camFocus.transform.position);
 		
 		
-		// Stores the raw half-tilt, not the smoothed value, so the smoothing never builds up
-		// across frames.
-		LastTilt = x / 2;
+		LastTilt = smooth;
 	}
 
 }

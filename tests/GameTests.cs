@@ -145,7 +145,7 @@ public class GameTests
 		Assert.Contains("ad: interstitial dropped", menu);
 		Assert.Contains("scene: mainmenu", menu);
 		Assert.Equal(lead, PlayerPrefs.GetInt("Coins"));
-		Assert.Equal(1, PlayerPrefs.GetInt("AI_def"));
+		Assert.Equal(0, PlayerPrefs.GetInt("AI_def"));
 		Assert.Same(ads, Assert.Single(Engine.Objects, o => o.name == "Ads"));
 	}
 

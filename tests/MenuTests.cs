@@ -137,7 +137,7 @@ public class MenuTests
 	{
 		Play.Start();
 		var glass = Play.Get<Image>("Glass").color;
-		Play.Run("tilt 0.8", "wait 0.1");
+		Play.Run("tilt 0.8", "wait 10");
 		var cam = Play.Get<Camera>("Camera").transform;
 		Assert.Equal(0.4f, cam.position.x, 3);
 		Assert.True(cam.forward.x < 0);
