@@ -113,9 +113,9 @@ Way.y = 0;
 // rolling slows it by 4 each second).
 float Speed = Mathf.Sqrt(Way.magnitude / (2 * Angle / 9.81f + 1 / 8f)) * ForceDecreaser;
 
-Rigidbody Body = (Rigidbody)ActHandSpawn.GetComponent(typeof(Rigidbody));
+Rigidbody Body = ActHandSpawn.GetComponent<Rigidbody>();
 Body.isKinematic = false;
-ActHandSpawn.transform.parent = FPC.gameObject.transform.parent;
+ActHandSpawn.transform.parent = FPC.transform.parent;
 Body.AddForce(new Vector3(FPC.transform.forward.x, Angle, FPC.transform.forward.z) * Speed, ForceMode.VelocityChange);
 Body.AddTorque(ActHandSpawn.transform.right * 500, ForceMode.VelocityChange);
 Body.sleepThreshold = Body.sleepThreshold * 8;
@@ -123,7 +123,7 @@ Body.sleepThreshold = Body.sleepThreshold * 8;
 Vector3 CamTemp = SecondCamera.transform.position;
 CamTemp.z = ActHandSpawn.transform.position.z;
 SecondCamera.transform.position = CamTemp;
-((Camera)SecondCamera.GetComponent(typeof(Camera))).enabled = true;
+SecondCamera.GetComponent<Camera>().enabled = true;
 Cam.enabled = false;
 
 Shoted = true;
@@ -137,12 +137,12 @@ Ballname = "Balls/" + name;
 // Loads the prefab from Resources/Balls; the instance is parented to FPC so it moves and turns
 // with the player until it is thrown.
 ActHandSpawn = Instantiate(Resources.Load(Ballname)) as GameObject;
-ActHandSpawn.transform.parent = FPC.gameObject.transform;
+ActHandSpawn.transform.parent = FPC.transform;
 // Places the ball 1.3 units ahead of and 1.3 units below FPC, in its local frame.
 ActHandSpawn.transform.position=FPC.transform.position+FPC.transform.forward*1.3f+FPC.transform.up*(-1.3f);
 ActHandSpawn.name=Ballname+Time.time;
 
-((Rigidbody)ActHandSpawn.GetComponent(typeof(Rigidbody))).maxAngularVelocity = 100;
+ActHandSpawn.GetComponent<Rigidbody>().maxAngularVelocity = 100;
 
 }
 
@@ -172,7 +172,7 @@ if(Shoted)
 		lookRotation = Quaternion.LookRotation(ActHandSpawn.transform.position - SecondCamera.transform.position);
 		SecondCamera.transform.rotation = Quaternion.Slerp(SecondCamera.transform.rotation, lookRotation, 6 * Time.deltaTime);
 
-	if(((Rigidbody)(ActHandSpawn.GetComponent(typeof(Rigidbody)))).IsSleeping() == true)
+	if(ActHandSpawn.GetComponent<Rigidbody>().IsSleeping() == true)
 		{
 		if(Shoted)
 			{
@@ -208,10 +208,10 @@ Destroyed = true;
 
 void ResetCamera()
 {
-((Camera)Cam).enabled = true;
+Cam.enabled = true;
 	
 
-((Camera)SecondCamera.GetComponent(typeof(Camera))).enabled = false;
+SecondCamera.GetComponent<Camera>().enabled = false;
 
 				
 }

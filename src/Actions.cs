@@ -63,7 +63,7 @@ string Ballname;
 Ballname = "Balls/" + name;
 
 ActHandSpawn = Instantiate(Resources.Load(Ballname)) as GameObject;
-ActHandSpawn.transform.parent = FPC.gameObject.transform;
+ActHandSpawn.transform.parent = FPC.transform;
 ActHandSpawn.transform.position=FPC.transform.position+FPC.transform.forward*1.3f+FPC.transform.up*(-1.3f);
 ActHandSpawn.name=Ballname+Time.time;
 }
@@ -96,7 +96,7 @@ if(ShotMode == 4)
 
 			// Sleeping is the sign that the ball has come to rest. The shot step raises the sleep
 			// threshold eightfold so this happens sooner.
-			if(((Rigidbody)(ActHandSpawn.GetComponent(typeof(Rigidbody)))).IsSleeping() == true)
+			if(ActHandSpawn.GetComponent<Rigidbody>().IsSleeping() == true)
 				{
 				// The check keeps the end of the move from being reported more than once.
 				if(ShotMode == 4)
@@ -141,7 +141,7 @@ if(ShotMode == 4)
 			SecondCamera.transform.rotation = Quaternion.Slerp(SecondCamera.transform.rotation, lookRotation, 6 * Time.deltaTime);
 
 			// For the Pig, a foul at rest removes the ball and reports it as out.
-			if(((Rigidbody)(ActHandSpawn.GetComponent(typeof(Rigidbody)))).IsSleeping() == true)
+			if(ActHandSpawn.GetComponent<Rigidbody>().IsSleeping() == true)
 				if(ShotMode == 4)
 					{
 						if(IsFoul == false)
@@ -236,15 +236,15 @@ if(IsShotRising == true)
 	// The gauge rises 0.5 per second, so it goes from empty to full in 2 seconds and then falls
 	// back. ShotPower stays about 0 to 1 and may overshoot by one step.
 	ShotPower+=Time.fixedDeltaTime * 0.5f;
-	PowerObj.GetComponent<UnityEngine.UI.Image>().fillAmount = ShotPower;
-	if(!(((Image)PowerObj.GetComponent(typeof(Image))).fillAmount<1))
+	PowerObj.GetComponent<Image>().fillAmount = ShotPower;
+	if(!(PowerObj.GetComponent<Image>().fillAmount<1))
 		IsShotRising = false;
 	}
 	else
 	{
 	ShotPower-=Time.fixedDeltaTime * 0.5f;
-	PowerObj.GetComponent<UnityEngine.UI.Image>().fillAmount = ShotPower;
-	if(!(((Image)PowerObj.GetComponent(typeof(Image))).fillAmount>0))
+	PowerObj.GetComponent<Image>().fillAmount = ShotPower;
+	if(!(PowerObj.GetComponent<Image>().fillAmount>0))
 		IsShotRising = true;
 	}
 
@@ -253,15 +253,15 @@ if(ShotMode == 2)
 if(IsShotRising == true)
 	{
 	ShotAngle+=Time.fixedDeltaTime * 0.5f;
-	AngleObj.GetComponent<UnityEngine.UI.Image>().fillAmount = ShotAngle;
-	if(!(((Image)AngleObj.GetComponent(typeof(Image))).fillAmount<1))
+	AngleObj.GetComponent<Image>().fillAmount = ShotAngle;
+	if(!(AngleObj.GetComponent<Image>().fillAmount<1))
 		IsShotRising = false;
 	}
 	else
 	{
 	ShotAngle-=Time.fixedDeltaTime * 0.5f;
-	AngleObj.GetComponent<UnityEngine.UI.Image>().fillAmount = ShotAngle;
-	if(!(((Image)AngleObj.GetComponent(typeof(Image))).fillAmount>0))
+	AngleObj.GetComponent<Image>().fillAmount = ShotAngle;
+	if(!(AngleObj.GetComponent<Image>().fillAmount>0))
 		IsShotRising = true;
 	}
 
@@ -269,7 +269,7 @@ if(IsShotRising == true)
 if(ShotMode == 3)
 {
 
-((Rigidbody)ActHandSpawn.GetComponent(typeof(Rigidbody))).isKinematic = false;
+ActHandSpawn.GetComponent<Rigidbody>().isKinematic = false;
 
 Vector3 MoveBall = new Vector3(0,0,0);
 			// The direction is flat forward, with ShotAngle (0 to 1) as the vertical part.
@@ -277,23 +277,23 @@ Vector3 MoveBall = new Vector3(0,0,0);
 			// (0,20,20).
 			MoveBall = new Vector3(FPC.transform.forward.x,ShotAngle,FPC.transform.forward.z)*ShotPower*20;
 			// Unparenting from FPC lets the ball move freely once it is thrown.
-			ActHandSpawn.transform.parent = FPC.gameObject.transform.parent;
+			ActHandSpawn.transform.parent = FPC.transform.parent;
 
-			((Rigidbody)ActHandSpawn.GetComponent(typeof(Rigidbody))).maxAngularVelocity = 100;
+			ActHandSpawn.GetComponent<Rigidbody>().maxAngularVelocity = 100;
 
-				((Rigidbody)ActHandSpawn.GetComponent(typeof(Rigidbody))).AddForce(MoveBall,ForceMode.VelocityChange);
+				ActHandSpawn.GetComponent<Rigidbody>().AddForce(MoveBall,ForceMode.VelocityChange);
 
-				((Rigidbody)ActHandSpawn.GetComponent(typeof(Rigidbody))).AddTorque((ActHandSpawn.transform.right * 500),ForceMode.VelocityChange);
+				ActHandSpawn.GetComponent<Rigidbody>().AddTorque((ActHandSpawn.transform.right * 500),ForceMode.VelocityChange);
 
-				((Rigidbody)ActHandSpawn.GetComponent(typeof(Rigidbody))).sleepThreshold = ((Rigidbody)ActHandSpawn.GetComponent(typeof(Rigidbody))).sleepThreshold * 8;
+				ActHandSpawn.GetComponent<Rigidbody>().sleepThreshold = ActHandSpawn.GetComponent<Rigidbody>().sleepThreshold * 8;
 
 				Vector3 CamTemp;
 		CamTemp = SecondCamera.transform.position;
 		CamTemp.z = ActHandSpawn.transform.position.z;  
 		SecondCamera.transform.position = CamTemp;
 
-		((Camera)SecondCamera.GetComponent(typeof(Camera))).enabled = true;
-		((Behaviour)FirstCamera).enabled = false;
+		SecondCamera.GetComponent<Camera>().enabled = true;
+		FirstCamera.enabled = false;
 
 // Empties both gauges for the next throw.
 Reset();
@@ -376,8 +376,8 @@ void Shot()
 
 void Reset()
 {
-PowerObj.GetComponent<UnityEngine.UI.Image>().fillAmount = 0;
-AngleObj.GetComponent<UnityEngine.UI.Image>().fillAmount = 0;
+PowerObj.GetComponent<Image>().fillAmount = 0;
+AngleObj.GetComponent<Image>().fillAmount = 0;
 }
 
 /// <summary>
@@ -422,8 +422,8 @@ void Activate(string name)
 void ResetCamera()
 {
 
-((Camera)FirstCamera).enabled = true;
-((Camera)SecondCamera.GetComponent(typeof(Camera))).enabled = false;
+FirstCamera.enabled = true;
+SecondCamera.GetComponent<Camera>().enabled = false;
 
 }
 

@@ -435,7 +435,7 @@ public class ActionsMainMenu : MonoBehaviour {
 			Debug.Log ("Balls seted to : "+"Ball"+bl);
 			PlayerPrefs.SetString("SelectedBall","Ball"+bl);
 			Debug.Log (PlayerPrefs.GetString("SelectedBall","error"));
-			var Op=transform.parent.transform.Find("balls").transform.Find(bl.ToString());
+			var Op=transform.parent.Find("balls").Find(bl.ToString());
 			Op.SendMessage("BalSel");
 		}
 		else
@@ -448,7 +448,7 @@ public class ActionsMainMenu : MonoBehaviour {
 				Debug.Log ("Balls seted to : "+"Ball"+bl);
 				PlayerPrefs.SetString("SelectedBall","Ball"+bl);
 				LoadCoins();
-				var Op=transform.parent.transform.Find("balls").transform.Find(bl.ToString());
+				var Op=transform.parent.Find("balls").Find(bl.ToString());
 				Op.SendMessage("BalLock");
 			}
 		}

@@ -163,7 +163,7 @@ public void CalcDistances()
 	}
 	// The last merged entry is the closest ball, so the jack's Mark is scaled to reach it; e.g.
 	// 0.3 m gives a scale of about 5.0. With no ball merged the index would be -1.
-	PigObj.transform.Find("Mark").transform.localScale = new Vector3(1f,1f,1f)*16.7f*BallDistances[BallAIDistCount+BallPlayerDistCount-1,1];
+	PigObj.transform.Find("Mark").localScale = new Vector3(1f,1f,1f)*16.7f*BallDistances[BallAIDistCount+BallPlayerDistCount-1,1];
 	for (int a = 0; a < 10; a++)
 	{
 		// A zero distance is taken as an empty slot and not listed.
@@ -351,7 +351,7 @@ public void GiveControll()
 			if (Gamemode == 1)
 				Monets.text = (PLC-AIC).ToString();
 			if (Gamemode == 2)
-				Monets.text = ((int)((PLC-AIC) / 3)).ToString();
+				Monets.text = ((PLC-AIC) / 3).ToString();
 		}
 		else
 			Monets.text = "0";
