@@ -65,14 +65,12 @@ SpawnBall("ballAI");
 
 void Center()
 {
-float Dist;
-Dist = Cam.transform.position.x;
+float Dist = Cam.transform.position.x;
 
 for (int i = 0; i < 50; i++)
 {
 float Centerx = Cam.transform.position.x - Dist / 50;
-Vector3 tempd;
-tempd = Cam.transform.position;
+Vector3 tempd = Cam.transform.position;
 tempd.x = Centerx;
 Cam.transform.position = tempd;
 
@@ -131,8 +129,7 @@ Shoted = true;
 
 void SpawnBall(string name)
 {
-string Ballname;
-Ballname = "Balls/" + name;
+string Ballname = "Balls/" + name;
 
 // Loads the prefab from Resources/Balls; the instance is parented to FPC so it moves and turns
 // with the player until it is thrown.
@@ -157,8 +154,6 @@ void Check()
 
 if(Shoted)
 	{		
-	Quaternion lookRotation = new Quaternion();
-
 	if(!Destroyed)
 		{
 		Vector3 CamPos = SecondCamera.transform.position;
@@ -169,7 +164,7 @@ if(Shoted)
 		else
 			CamPos.z = ActHandSpawn.transform.position.z*0.9f;
 		SecondCamera.transform.position = CamPos;
-		lookRotation = Quaternion.LookRotation(ActHandSpawn.transform.position - SecondCamera.transform.position);
+		Quaternion lookRotation = Quaternion.LookRotation(ActHandSpawn.transform.position - SecondCamera.transform.position);
 		SecondCamera.transform.rotation = Quaternion.Slerp(SecondCamera.transform.rotation, lookRotation, 6 * Time.deltaTime);
 
 	if(ActHandSpawn.GetComponent<Rigidbody>().IsSleeping() == true)

@@ -59,8 +59,7 @@ ShotMode = 5;
 
 void SpawnBall(string name)
 {
-string Ballname;
-Ballname = "Balls/" + name;
+string Ballname = "Balls/" + name;
 
 ActHandSpawn = Instantiate(Resources.Load(Ballname)) as GameObject;
 ActHandSpawn.transform.parent = FPC.transform;
@@ -81,8 +80,6 @@ if(ShotMode == 4)
 	if(!IsPig)
 		{
 
-		Quaternion lookRotation = new Quaternion();
-
 		if(!Destroyed)
 			{
 			Vector3 CamPos = SecondCamera.transform.position;
@@ -91,7 +88,7 @@ if(ShotMode == 4)
 			else
 				CamPos.z = ActHandSpawn.transform.position.z*0.9f;
 			SecondCamera.transform.position = CamPos;
-			lookRotation = Quaternion.LookRotation(ActHandSpawn.transform.position - SecondCamera.transform.position);
+			Quaternion lookRotation = Quaternion.LookRotation(ActHandSpawn.transform.position - SecondCamera.transform.position);
 			SecondCamera.transform.rotation = Quaternion.Slerp(SecondCamera.transform.rotation, lookRotation, 6 * Time.deltaTime);
 
 			// Sleeping is the sign that the ball has come to rest. The shot step raises the sleep
@@ -136,8 +133,7 @@ if(ShotMode == 4)
 				CamPos.z = ActHandSpawn.transform.position.z*0.9f;
 			SecondCamera.transform.position = CamPos;
 
-			Quaternion lookRotation = new Quaternion();
-			lookRotation = Quaternion.LookRotation(ActHandSpawn.transform.position - SecondCamera.transform.position);
+			Quaternion lookRotation = Quaternion.LookRotation(ActHandSpawn.transform.position - SecondCamera.transform.position);
 			SecondCamera.transform.rotation = Quaternion.Slerp(SecondCamera.transform.rotation, lookRotation, 6 * Time.deltaTime);
 
 			// For the Pig, a foul at rest removes the ball and reports it as out.
@@ -207,8 +203,7 @@ if(RotLeft == true)
 			{
 			if (FPC.transform.position.x > -2.5f)
 				{
-				Vector3 FPCPos;
-				FPCPos = 	FPC.transform.position;
+				Vector3 FPCPos = FPC.transform.position;
 				// The drag delta is scaled by 0.02, so a 50-pixel swipe moves 1 unit.
 				FPCPos.x = FPC.transform.position.x + ((TouchPos.x * 0.02f));
 				FPC.transform.position = FPCPos;
@@ -219,8 +214,7 @@ if(RotLeft == true)
 			{
 			if (FPC.transform.position.x < 2.5f)
 				{
-				Vector3 FPCPos;
-				FPCPos = 	FPC.transform.position;
+				Vector3 FPCPos = FPC.transform.position;
 				FPCPos.x = FPC.transform.position.x + ((TouchPos.x * 0.02f));
 				FPC.transform.position = FPCPos;
 				}
@@ -271,11 +265,10 @@ if(ShotMode == 3)
 
 ActHandSpawn.GetComponent<Rigidbody>().isKinematic = false;
 
-Vector3 MoveBall = new Vector3(0,0,0);
 			// The direction is flat forward, with ShotAngle (0 to 1) as the vertical part.
 			// Everything is scaled by power times 20, so full power and full angle along +z give
 			// (0,20,20).
-			MoveBall = new Vector3(FPC.transform.forward.x,ShotAngle,FPC.transform.forward.z)*ShotPower*20;
+			Vector3 MoveBall = new Vector3(FPC.transform.forward.x,ShotAngle,FPC.transform.forward.z)*ShotPower*20;
 			// Unparenting from FPC lets the ball move freely once it is thrown.
 			ActHandSpawn.transform.parent = FPC.transform.parent;
 
@@ -287,8 +280,7 @@ Vector3 MoveBall = new Vector3(0,0,0);
 
 				ActHandSpawn.GetComponent<Rigidbody>().sleepThreshold = ActHandSpawn.GetComponent<Rigidbody>().sleepThreshold * 8;
 
-				Vector3 CamTemp;
-		CamTemp = SecondCamera.transform.position;
+				Vector3 CamTemp = SecondCamera.transform.position;
 		CamTemp.z = ActHandSpawn.transform.position.z;  
 		SecondCamera.transform.position = CamTemp;
 
