@@ -70,9 +70,9 @@ float Dist = Cam.transform.position.x;
 for (int i = 0; i < 50; i++)
 {
 float Centerx = Cam.transform.position.x - Dist / 50;
-Vector3 tempd = Cam.transform.position;
-tempd.x = Centerx;
-Cam.transform.position = tempd;
+Vector3 CamPos = Cam.transform.position;
+CamPos.x = Centerx;
+Cam.transform.position = CamPos;
 
 
 }

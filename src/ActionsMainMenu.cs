@@ -79,8 +79,8 @@ public class ActionsMainMenu : MonoBehaviour {
 			Ads = GameObject.Find("Ads");
 			if(Ads == null)
 			{
-				GameObject randomPrefab = Resources.Load("Ads") as GameObject;
-				Ads = Instantiate(randomPrefab) as GameObject;
+				GameObject AdsPrefab = Resources.Load("Ads") as GameObject;
+				Ads = Instantiate(AdsPrefab) as GameObject;
 				Ads.name = "Ads";
 			}
 		}
@@ -435,8 +435,8 @@ public class ActionsMainMenu : MonoBehaviour {
 			Debug.Log ("Balls seted to : "+"Ball"+bl);
 			PlayerPrefs.SetString("SelectedBall","Ball"+bl);
 			Debug.Log (PlayerPrefs.GetString("SelectedBall","error"));
-			var Op=transform.parent.Find("balls").Find(bl.ToString());
-			Op.SendMessage("BalSel");
+			var BallObj=transform.parent.Find("balls").Find(bl.ToString());
+			BallObj.SendMessage("BalSel");
 		}
 		else
 		{
@@ -448,8 +448,8 @@ public class ActionsMainMenu : MonoBehaviour {
 				Debug.Log ("Balls seted to : "+"Ball"+bl);
 				PlayerPrefs.SetString("SelectedBall","Ball"+bl);
 				LoadCoins();
-				var Op=transform.parent.Find("balls").Find(bl.ToString());
-				Op.SendMessage("BalLock");
+				var BallObj=transform.parent.Find("balls").Find(bl.ToString());
+				BallObj.SendMessage("BalLock");
 			}
 		}
 	}

@@ -280,14 +280,14 @@ public void GiveControll()
 	{
 		// Counts how many of the closest balls (from index 9 down) belong to the same side; that
 		// count, at most 5, is the round's points.
-		int DistanceChek = 0;
-		// DistantType is the side owning the closest ball, i.e. the round winner.
-		int DistantType = (int)BallDistances[9,0];
+		int RoundPoints = 0;
+		// The side owning the closest ball wins the round.
+		int WinnerSide = (int)BallDistances[9,0];
 		for (int c = 9; c > 4; c--)
 		{
-			if (BallDistances[c,0] == DistantType)
+			if (BallDistances[c,0] == WinnerSide)
 			{
-				DistanceChek ++;
+				RoundPoints ++;
 			}
 			else
 			{
@@ -295,14 +295,14 @@ public void GiveControll()
 			}
 		}
  
-		if (DistantType == 0)
+		if (WinnerSide == 0)
 		{
-			PlayerScoreInt = PlayerScoreInt + DistanceChek;
-			PlayerScorePlus.text = DistanceChek.ToString();
+			PlayerScoreInt = PlayerScoreInt + RoundPoints;
+			PlayerScorePlus.text = RoundPoints.ToString();
 			for (int b = 9; b > 4; b--)
 			{
 				Debug.Log("Think");
-				if (BallDistances[b,0] == DistantType)
+				if (BallDistances[b,0] == WinnerSide)
 				{
 					// Each scoring ball within 10 m adds (10 - d) * 8 coins; a ball at 2.5 m adds
 					// 60.
@@ -322,11 +322,11 @@ public void GiveControll()
 		}
 		else
 		{
-			AIScoreInt = AIScoreInt + DistanceChek;
-			AIScorePlus.text = DistanceChek.ToString();
+			AIScoreInt = AIScoreInt + RoundPoints;
+			AIScorePlus.text = RoundPoints.ToString();
 			for (int f = 9; f > 4; f--)
 			{
-				if (BallDistances[f,0] == DistantType)
+				if (BallDistances[f,0] == WinnerSide)
 				{
 					// The second side earns (10 - d) * 6 per scoring ball, with no 10 m cap, so a
 					// farther ball lowers the total.
