@@ -2,9 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
  
- 
-#pragma warning disable 109
- 
 [System.Serializable]
 public class ActionsMainMenu : MonoBehaviour {
  
@@ -537,6 +534,4 @@ public class ActionsMainMenu : MonoBehaviour {
 		string body = WWW.EscapeURL("I want to help with translation to :\r\nSomething About me....");
 		Application.OpenURL("mailto:" + to + "?subject=" + subject + "&body=" + body);
 	}
- 
-	public void Main () {}
 }

@@ -3,9 +3,6 @@ using UnityEngine.UI;
 using System;
 
 [System.Serializable]
-
-#pragma warning disable 109
-
 public class GameController : MonoBehaviour
 {
 	public GameObject PlayerController;
@@ -490,6 +487,4 @@ public void StartG()
 {
 	PlayerController.SendMessage("Activate","Pig");
 }
- 
-public void Main () {}
 }

@@ -4,7 +4,6 @@ using UnityEngine;
 public class Lang_load : MonoBehaviour
 {
 	//Attributes
-//Attributes
 public  UnityEngine.UI.Text[] menu, menu2;
 public UnityEngine.UI.Text rulestext,helptext;
 
