@@ -24,10 +24,8 @@ public class Lang_game : MonoBehaviour
 		XmlElement elem = xmlDoc.DocumentElement[language];
 		if (elem != null)
 		{
-		    System.Collections.IEnumerator enumerator  = elem.GetEnumerator();
-			while (enumerator.MoveNext())
+			foreach (XmlElement e in elem)
 			{
-			    XmlElement e = (XmlElement)enumerator.Current;
 				// Hashtable.Add throws on a duplicate name.
 				Strings.Add(e.GetAttribute("name"), e.InnerText);
 			}

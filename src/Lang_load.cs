@@ -34,10 +34,8 @@ public UnityEngine.UI.Text[] mail;
 		XmlElement elem = xmlDoc.DocumentElement[language];
 		if (elem != null)
 		{
-		    System.Collections.IEnumerator enumerator  = elem.GetEnumerator();
-			while (enumerator.MoveNext())
+			foreach (XmlElement e in elem)
 			{
-			    XmlElement e = (XmlElement)enumerator.Current;
 				Strings.Add(e.GetAttribute("name"), e.InnerText);
 			}
 		} 
